@@ -27,6 +27,9 @@ namespace Com.RenlaNia.Rawsiko {
         private StreamWriter _writer;
         string fileName;
         void OnEnable() {
+            fileName = Path.Combine(Application.persistentDataPath, "RK_Journal.log");
+            if (_EnableLogCallback)
+                Application.logMessageReceived += LogCallback;
         }
 
         bool _EnableLogCallback = true;
@@ -35,7 +38,9 @@ namespace Com.RenlaNia.Rawsiko {
         /// entries.
         /// </summary>
         void LogCallback(string condition, string stackTrace, LogType type) {
-
+            // As in LogFunction, plain Log entries stay out of the journal.
+            if (type == LogType.Log)
+                return;
             string log = string.Format("\n {0} {1} \n {2}\n", DateTime.Now, type, condition);
             _writer = File.AppendText(fileName);
             _writer.Write(log);
@@ -63,6 +68,7 @@ namespace Com.RenlaNia.Rawsiko {
 
 
         void OnDisable() {
+            Application.logMessageReceived -= LogCallback;
         }
     }
 }

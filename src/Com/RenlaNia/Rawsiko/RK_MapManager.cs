@@ -312,7 +312,7 @@ namespace Com.RenlaNia.Rawsiko
 
             // In a local match the local player's materials are shown, otherwise the current
             // player's.
-            if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType == MULTIPLAYER_TYPE.LOCAL)
+            if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType == RK_MULTIPLAYER_TYPE.Local)
                 Local = RK_GameManager.Instance.GameMatch.GetLocalPlayer();
             else
                 Local = RK_GameManager.Instance.GameMatch.GetCurrentPlayer();
@@ -330,7 +330,7 @@ namespace Com.RenlaNia.Rawsiko
 
             RK_Objective Objective;
 
-            if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType == MULTIPLAYER_TYPE.LOCAL)
+            if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType == RK_MULTIPLAYER_TYPE.Local)
                 Objective = RK_GameManager.Instance.GameMatch.GetLocalPlayer().Objective;
             else
                 Objective = RK_GameManager.Instance.GameMatch.GetCurrentPlayer().Objective;

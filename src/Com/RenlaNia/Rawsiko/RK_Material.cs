@@ -198,7 +198,7 @@ namespace Com.RenlaNia.Rawsiko
             {
                 CompleteName = I2.Loc.ScriptLocalization.RM_HAFNIUM;
             }
-            else if ("HrEE" == name)
+            else if ("HREE" == name)
             {
                 CompleteName = I2.Loc.ScriptLocalization.RM_HREE;
             }

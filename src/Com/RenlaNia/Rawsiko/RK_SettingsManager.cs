@@ -91,7 +91,7 @@ namespace Com.RenlaNia.Rawsiko
         private void UpdateAvatarIconOnApply()
         {
             _RKUI_LocalSettingsBack.transform.GetChild(3).GetComponent<Image>().color 
-                = RK_GameSettings.Instance.GetAvatarColorByID(RK_PLAYER_ID.ID0);
+                = RK_GameSettings.Instance.GetAvatarColorByID(RK_PLAYER_ID.Jack);
         }
 
         public void OnSettingsEnter()

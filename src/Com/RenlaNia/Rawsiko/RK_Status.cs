@@ -529,7 +529,7 @@ namespace Com.RenlaNia.Rawsiko
             // clients replay the same advance through NextPlayer.
             NextPlayer();
 
-            if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType == RK_MULTIPLAYER_TYPE.Photon)
+            if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType == RK_MULTIPLAYER_TYPE.Online)
             {
                 RK_SynchAction SA = new RK_SynchAction();
                 SA.SynchActionID = RK_SYNCHACTION_ID.RK_SA_NEXTPLAYER;
