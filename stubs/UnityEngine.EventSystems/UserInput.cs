@@ -206,7 +206,7 @@ namespace UnityEngine.EventSystems
         /// The renderer's stand-in: the active objects under NAME (NAME first), or every active root with its
         /// subtree, one a line, indented two spaces per depth. Each line is the object's name followed by what it
         /// shows: "text" for a label or input field, [on]/[off] for a Toggle, =value for a Slider or Scrollbar,
-        /// &lt;index:option&gt; for a Dropdown, #RRGGBBAA for an Image without a sprite or not white, (disabled) for a
+        /// &lt;index:option&gt; for a Dropdown, #RRGGBBAA for an Image without a sprite or not white and [sprite name] for one with a named sprite, (disabled) for a
         /// control that does not react. Disabled labels and images are not drawn, so not shown. Runs no frame.
         /// </summary>
         public static string Show(string name = null)
@@ -498,8 +498,10 @@ namespace UnityEngine.EventSystems
             {
                 Color color = image.color;
                 bool white = color.r == 1f && color.g == 1f && color.b == 1f && color.a == 1f;
+                string sprite = image.sprite == null || string.IsNullOrEmpty(image.sprite.name) ? "" : "[" + image.sprite.name + "]";
                 if (image.sprite == null || !white)
-                    return "#" + Hex(color.r) + Hex(color.g) + Hex(color.b) + Hex(color.a);
+                    return "#" + Hex(color.r) + Hex(color.g) + Hex(color.b) + Hex(color.a) + sprite;
+                return sprite;
             }
             return "";
         }

@@ -503,6 +503,7 @@ namespace Com.RenlaNia.Rawsiko
 
 				case RK_MATCHPHASE.Reinforcement:
 				case RK_MATCHPHASE.Action:
+				case RK_MATCHPHASE.TradingChina:
 				case RK_MATCHPHASE.Scoring:
 					// Outside setup the player always advances and all three per-turn counters
 					// rise together, whatever the phase; NextTurn is what brings them back to
