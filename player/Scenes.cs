@@ -434,6 +434,7 @@ namespace Rawsiko.Player
             GameObject statusObject = ui._RKUI_MatchStatusPanel = ui._RKUI_PlayersPanel = Go(igui, "RKUI_MatchStatusPanel");
             RK_Status st = statusObject.AddComponent<RK_Status>();
             st._StatusPanel = Go(statusObject, "RKUI_StatusPanel");
+            st._StatusPanel.transform.localPosition = new Vector3(-468f, 0, 0);
             st._ClosePanelButton = Btn(statusObject, "RKUI_StatusCloseButton", st.ClosePanel).gameObject;
             st._OpenPanelButton = Btn(statusObject, "RKUI_StatusOpenButton", st.OpenPanel).gameObject;
             st._PlayersList = Go(st._StatusPanel, "RKUI_PlayersList");
@@ -462,6 +463,7 @@ namespace Rawsiko.Player
             GameObject playerObject = ui._RKUI_PlayerPanel = Go(igui, "RKUI_PlayerPanel");
             RK_PlayerManager pm = playerObject.AddComponent<RK_PlayerManager>();
             pm._StatusPanel = Go(playerObject, "RKUI_PlayerStatusPanel");
+            pm._StatusPanel.transform.localPosition = new Vector3(-475f, 0, 0);
             pm._ClosePanelButton = Btn(playerObject, "RKUI_PlayerCloseButton", pm.ClosePanel).gameObject;
             pm._OpenPanelButton = Btn(playerObject, "RKUI_PlayerOpenButton", pm.OpenPanel).gameObject;
             pm._AvatarBack = Img(pm._StatusPanel, "RKUI_AvatarBack").gameObject;
