@@ -33,7 +33,7 @@ namespace Rawsiko.Tests
             return game;
         }
 
-        static Game LocalMatch(params string[] settings)
+        internal static Game LocalMatch(params string[] settings)
         {
             Game game = Lobby(settings);
             game.Do("click RKUI_Avatar_Jack", "click RKUI_Avatar_Kate", "click RKUI_Avatar_Sun", "click RKUI_StartGameMatchButton", "wait 3.5");
@@ -438,10 +438,8 @@ namespace Rawsiko.Tests
             Game game = ManualSetUp();
             game.Do("click RKUI_MainMenuButton");
             Assert.Equal(RK_MATCHSTATUS.Paused, Match.GameMatchStatus.CurrentMatchStatus);
-            Assert.False(RK_SoundManager.Instance.IsPlaying(RK_SOUNDS._18_EpicBattle));
             game.Do("click RKUI_ResumeMatchButton");
             Assert.Equal(RK_MATCHSTATUS.Running, Match.GameMatchStatus.CurrentMatchStatus);
-            Assert.True(RK_SoundManager.Instance.IsPlaying(RK_SOUNDS._18_EpicBattle));
 
             game.Do("click RKUI_InfoButton");
             Assert.Contains(ScriptLocalization.IM_CLICKONELEMENT, game.Show("RKUI_InfoText"));

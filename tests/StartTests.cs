@@ -167,26 +167,23 @@ namespace Rawsiko.Tests
         }
 
         [Fact]
-        public void SoundManagerPlaysStopsPausesWithVolumePercents()
+        public void SoundsPlayAtTheSettingsPercentsAndTheBattleMusicRises()
         {
-            Game game = new Game();
-            RK_GameSettings.Instance.SoundVolumePercent = 50;
-            RK_GameSettings.Instance.MusicVolumePercent = 40;
-            game.Do("click RKUI_CreditsButton");
+            Game game = MatchTests.LocalMatch("click RKUI_LocalSettingsButton", "slide RKUI_SoundLevel 0.5", "slide RKUI_MusicLevel 0.4");
             Assert.True(Sound(RK_SOUNDS._21_PressButton).isPlaying);
             Assert.Equal(0.5f, Sound(RK_SOUNDS._21_PressButton).volume);
-
-            RK_SoundManager.Instance.Play(RK_SOUNDS._18_EpicBattle);
-            RK_SoundManager.Instance.ResetMusicVolume();
+            Assert.True(Sound(RK_SOUNDS._18_EpicBattle).isPlaying);
+            game.Tap(RK_TERRITORY_ID.Unknown);
             Assert.Equal(0.04f, Sound(RK_SOUNDS._18_EpicBattle).volume, 4);
             game.Do("wait 4.5");
             Assert.Equal(0.06f, Sound(RK_SOUNDS._18_EpicBattle).volume, 4);
-            RK_SoundManager.Instance.Pause(RK_SOUNDS._18_EpicBattle);
-            Assert.False(RK_SoundManager.Instance.IsPlaying(RK_SOUNDS._18_EpicBattle));
-            RK_SoundManager.Instance.Resume(RK_SOUNDS._18_EpicBattle);
-            Assert.True(RK_SoundManager.Instance.IsPlaying(RK_SOUNDS._18_EpicBattle));
-            RK_SoundManager.Instance.StopPlay(RK_SOUNDS._18_EpicBattle);
-            Assert.False(RK_SoundManager.Instance.IsPlaying(RK_SOUNDS._18_EpicBattle));
+
+            game.Do("click RKUI_MainMenuButton");
+            Assert.False(Sound(RK_SOUNDS._18_EpicBattle).isPlaying);
+            game.Do("click RKUI_ResumeMatchButton");
+            Assert.True(Sound(RK_SOUNDS._18_EpicBattle).isPlaying);
+            game.Do("click RKUI_MainMenuButton", "click RKUI_StopMatchButton");
+            Assert.False(Sound(RK_SOUNDS._18_EpicBattle).isPlaying);
         }
 
         [Fact]
@@ -206,11 +203,12 @@ namespace Rawsiko.Tests
         public void TextsComeFromTheTermsFile()
         {
             Game game = new Game();
+            string[] terms = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Terms.csv"));
+            string warning = Array.Find(terms, line => line.StartsWith("IM_3ATLEAST,")).Substring("IM_3ATLEAST,".Length);
+            string spain = Array.Find(terms, line => line.StartsWith("TR_SPAIN,")).Substring("TR_SPAIN,".Length);
             game.Do("click RKUI_MatchMakingButton", "click RKUI_StartGameMatchButton");
-            Assert.Contains("\"" + ScriptLocalization.IM_3ATLEAST + "\"", game.Show("RKUI_Message"));
-            Assert.False(string.IsNullOrEmpty(ScriptLocalization.IM_3ATLEAST));
-            Assert.Equal(new RK_Map().GetTerritoryByID(RK_TERRITORY_ID.Spain).Name, ScriptLocalization.TR_SPAIN);
-            Assert.Equal("Spain", ScriptLocalization.TR_SPAIN);
+            Assert.Contains("\"" + warning + "\"", game.Show("RKUI_Message"));
+            Assert.Equal(spain, new RK_Map().GetTerritoryByID(RK_TERRITORY_ID.Spain).Name);
         }
 
         [Fact]
