@@ -19,6 +19,9 @@ namespace Rawsiko.Player
             string line;
             while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
             {
+                // Typed from a script or another program: each line is echoed before what it prints.
+                if (Console.IsInputRedirected)
+                    Console.WriteLine("> " + line);
                 string output = UserInput.Run(line);
                 if (output.Length > 0)
                     Console.WriteLine(output);

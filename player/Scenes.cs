@@ -148,7 +148,7 @@ namespace Rawsiko.Player
                 gm._AvatarSprites[i].name = ((RK_PLAYER_ID)i).ToString();
             }
             managers.AddComponent<RK_SynchActionsDispatcher>();
-            managers.AddComponent<RK_Multiplayer>();
+            RK_Multiplayer mp = managers.AddComponent<RK_Multiplayer>();
             managers.AddComponent<RK_LogHandler>();
             GameObject synchPrefab = Go(prefabs, "RK_SynchAction");
             synchPrefab.AddComponent<Photon.Pun.PhotonView>();
@@ -178,6 +178,10 @@ namespace Rawsiko.Player
             BuildScore(canvasObject, ui, prefabs);
             BuildMap(canvasObject, ui, canvas);
             BuildInGame(canvasObject, ui, prefabs);
+            mp._RKUI_MatchMaking = ui._RKUI_MatchMakingPanel.GetComponent<RK_MatchMaking>();
+            mp._RKUI_Status = ui._RKUI_MatchStatusPanel.GetComponent<RK_Status>();
+            mp._RKUI_ActionToolManager = ui._RKUI_ActionTool.GetComponent<RK_ActionToolManager>();
+            mp._RKUI_ChatManager = ui._RKUI_ChatPanel.GetComponent<RK_ChatManager>();
         }
 
         static void BuildMainMenu(GameObject canvas, RK_UIManager ui)

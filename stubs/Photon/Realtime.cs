@@ -1,7 +1,8 @@
 // Stand-in for Photon Realtime's client types (Photon.Realtime; the Photon library is not available
 // here): Player, RoomInfo, Room, RoomOptions and DisconnectCause, holding what the game and
 // RK_Multiplayer read. The client (PhotonNetwork) owns and fills them; the game only reads them,
-// sets its own player's properties and opens or closes its room.
+// sets its own player's properties and opens or closes its room, which the client sends on to the
+// server.
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 using Photon.Pun;
@@ -15,7 +16,9 @@ namespace Photon.Realtime
         /// <summary>The connection to the server could not be made.</summary>
         ExceptionOnConnect,
         /// <summary>The client called Disconnect().</summary>
-        DisconnectByClientLogic
+        DisconnectByClientLogic,
+        /// <summary>The connection to the server broke.</summary>
+        Exception
     }
 
     /// <summary>One player: the local one, or one of the others in the current room.</summary>
@@ -68,8 +71,9 @@ namespace Photon.Realtime
         }
 
         /// <summary>
-        /// Merges the given properties into this player's (a null value removes its key). Only the
-        /// local player's properties can be set; returns false for another player.
+        /// Merges the given properties into this player's (a null value removes its key) and, in a
+        /// room, sends them to the others (OnPlayerPropertiesUpdate on every client). Only the local
+        /// player's properties can be set; returns false for another player.
         /// </summary>
         public bool SetCustomProperties(Hashtable propertiesToSet)
         {
@@ -77,6 +81,13 @@ namespace Photon.Realtime
             {
                 return false;
             }
+            MergeProperties(propertiesToSet);
+            PhotonNetwork.SendProperties(propertiesToSet);
+            return true;
+        }
+
+        internal void MergeProperties(Hashtable propertiesToSet)
+        {
             foreach (KeyValuePair<object, object> pair in propertiesToSet)
             {
                 if (null == pair.Value)
@@ -88,7 +99,6 @@ namespace Photon.Realtime
                     m_CustomProperties[pair.Key] = pair.Value;
                 }
             }
-            return true;
         }
 
         public override string ToString()
@@ -104,6 +114,7 @@ namespace Photon.Realtime
         protected bool m_IsOpen;
         protected int m_PlayerCount;
         private readonly int m_MaxPlayers;
+        private bool m_RemovedFromList;
 
         internal RoomInfo(string name, bool isOpen, int playerCount, int maxPlayers)
         {
@@ -135,6 +146,13 @@ namespace Photon.Realtime
             get { return m_MaxPlayers; }
         }
 
+        /// <summary>In a room list update: the room is no longer listed (gone, closed, hidden or full).</summary>
+        public bool RemovedFromList
+        {
+            get { return m_RemovedFromList; }
+            internal set { m_RemovedFromList = value; }
+        }
+
         public override string ToString()
         {
             return "Room '" + m_Name + "' " + PlayerCount + "/" + m_MaxPlayers + (m_IsOpen ? " open" : " closed");
@@ -151,11 +169,15 @@ namespace Photon.Realtime
         {
         }
 
-        /// <summary>Whether others can still join; the room's players may close it.</summary>
+        /// <summary>Whether others can still join; the room's players may close it (sent to the server).</summary>
         public new bool IsOpen
         {
             get { return m_IsOpen; }
-            set { m_IsOpen = value; }
+            set
+            {
+                m_IsOpen = value;
+                PhotonNetwork.SendRoomOpen(this);
+            }
         }
 
         public override int PlayerCount
@@ -176,6 +198,23 @@ namespace Photon.Realtime
             Player[] players = new Player[m_Players.Count];
             m_Players.Values.CopyTo(players, 0);
             return players;
+        }
+
+        internal void AddPlayer(Player player)
+        {
+            m_Players[player.ActorNumber] = player;
+        }
+
+        internal void RemovePlayer(int actorNumber)
+        {
+            m_Players.Remove(actorNumber);
+        }
+
+        /// <summary>The player with that actor number, or null.</summary>
+        internal Player GetPlayer(int actorNumber)
+        {
+            Player player;
+            return m_Players.TryGetValue(actorNumber, out player) ? player : null;
         }
     }
 

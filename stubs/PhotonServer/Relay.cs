@@ -257,7 +257,7 @@ namespace Rawsiko.PhotonServer
             JsonArray players = new JsonArray();
             foreach (Peer player in room.Players)
             {
-                players.Add(Describe(player, Message("player")));
+                players.Add(Describe(player, new JsonObject()));
             }
             joined["players"] = players;
             Send(peer, joined);

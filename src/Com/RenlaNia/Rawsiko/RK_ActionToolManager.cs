@@ -418,6 +418,23 @@ namespace Com.RenlaNia.Rawsiko
                 RK_SoundManager.Instance.Play(RK_SOUNDS._12_FailedAction);
             }
 
+            // Sent before the dice wait, so that nothing this client does meanwhile reaches the
+            // others first.
+            if (SynchClients)
+            {
+                RK_SynchAction SynchAction = new RK_SynchAction();
+                SynchAction.SynchActionID = RK_SYNCHACTION_ID.RK_SA_MANAGEATTACKAFTER;
+                // All three slots are sent, including zeros, so receivers read the same sorted
+                // values by index.
+                for (int i = 0; i < 3; i++)
+                {
+                    SynchAction.SetStrikerkDicesRes(i, StrikerkDicesRes[i]);
+                    SynchAction.SetDefenderkDicesRes(i, DefenderkDicesRes[i]);
+                }
+                
+                RK_SynchActionsDispatcher.Instance.AddSynchActionToSend(SynchAction);
+            }
+
             //remove weird dices.
             yield return new WaitForSeconds(rollAnimTimeAfter);
             _Dices.SetActive(false);
@@ -435,21 +452,6 @@ namespace Com.RenlaNia.Rawsiko
                     RK_GameManager.Instance.GameMatch.RemovePlayerFromMap(PlayerTo.ID, false);
                     RK_GameManager.Instance.GameMatch.GameMatchStatus.ForceNextTurn(false);
                 }
-            }
-
-            if (SynchClients)
-            {
-                RK_SynchAction SynchAction = new RK_SynchAction();
-                SynchAction.SynchActionID = RK_SYNCHACTION_ID.RK_SA_MANAGEATTACKAFTER;
-                // All three slots are sent, including zeros, so receivers read the same sorted
-                // values by index.
-                for (int i = 0; i < 3; i++)
-                {
-                    SynchAction.SetStrikerkDicesRes(i, StrikerkDicesRes[i]);
-                    SynchAction.SetDefenderkDicesRes(i, DefenderkDicesRes[i]);
-                }
-                
-                RK_SynchActionsDispatcher.Instance.AddSynchActionToSend(SynchAction);
             }
         }
 

@@ -177,10 +177,10 @@ namespace Com.RenlaNia.Rawsiko
         {
             if (!RK_GameManager.Instance.GameMatch.IsStarted())
                 return;
-            // Only the Local multiplayer type sends the message as a sync action, tagged with the
-            // local player's ID; any other type adds it only on this client, under the current
+            // Only a non-Local multiplayer type sends the message as a sync action, tagged with the
+            // local player's ID; a Local one adds it only on this client, under the current
             // player's ID.
-            if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType == RK_MULTIPLAYER_TYPE.Local)
+            if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType != RK_MULTIPLAYER_TYPE.Local)
             {
                 AddMessageToChat(RK_GameManager.Instance.GameMatch.GetLocalPlayer().ID , _RKUI_EditMessageFieldEx.text);
                 

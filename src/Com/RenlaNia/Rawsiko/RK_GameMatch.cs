@@ -1915,8 +1915,8 @@ namespace Com.RenlaNia.Rawsiko
 
             SynchAssignPlayerToContinent(PlayerID, ContinentID, ContinentPos);
 
-            // The continent action is queued only when the multiplayer type is Local.
-            if (GameMatchStatus.MultiplayerType == RK_MULTIPLAYER_TYPE.Local)
+            // The continent action is queued only when the multiplayer type is not Local.
+            if (GameMatchStatus.MultiplayerType != RK_MULTIPLAYER_TYPE.Local)
             {
                 //Synch other clients, if any
                 RK_SynchAction action = new RK_SynchAction();
