@@ -81,8 +81,6 @@ namespace Com.RenlaNia.Rawsiko
         public bool EnabledMatchMaking { get { return m_EnabledMatchMaking; } set { m_EnabledMatchMaking = value; } }
         public bool EnableOnlineMultiplayer { get { return m_EnableOnlineMultiplayer; } set { m_EnableOnlineMultiplayer = value; } }
 
-        public DisconnectCause LastDisconnectCause { get { return m_LastDisconnectCause; } }
-
         #endregion
 
         #region Awake & Start
