@@ -522,5 +522,39 @@ namespace Rawsiko.Tests
             Assert.Equal(65f, System.Math.Max(attack.localScale.x, defend.localScale.x));
             Assert.Equal(50f, System.Math.Min(attack.localScale.x, defend.localScale.x));
         }
+
+        static IEnumerable<RK_MATERIALS_ID> Missing(RK_ObjectiveApplication application)
+        {
+            return Enumerable.Range(0, (int)RK_MATERIALS_ID.NUM)
+                .Where(m => application.RequestedMaterials[m] > 0 && Current.OwnMaterials[m] == 0).Select(m => (RK_MATERIALS_ID)m);
+        }
+
+        [Fact]
+        public void MaterialsTradedWithChinaCompleteApplicationsForTheirPoints()
+        {
+            Game game = ManualSetUp("type RKUI_TotTurnNumInput 1");
+            for (int p = 0; p < 3; p++)
+                game.Do("click RKUI_NextPlayerButton", "wait 0.1");
+            game.Do("wait 0.5");
+            Dictionary<RK_PLAYER_ID, int> points = new Dictionary<RK_PLAYER_ID, int>();
+            for (int p = 0; p < 3; p++)
+            {
+                // Each player sole on two continents trades twice, for what its cheapest application lacks.
+                Assert.Equal(2, Current.AllowedTrade);
+                RK_Objective objective = Current.Objective;
+                List<RK_ObjectiveApplication> applications = Enumerable.Range(0, objective.ObjectiveApplicationsNum)
+                    .Select(objective.GetObjectiveApplicationByIdx).ToList();
+                foreach (RK_MATERIALS_ID material in Missing(applications.OrderBy(a => Missing(a).Count()).First()).Take(2).ToList())
+                    game.Do("click " + material);
+                while (Current.AllowedTrade > 0)
+                    game.Do("click W");
+                points[Current.ID] = applications.Where(a => !Missing(a).Any()).Sum(a => a.PVs);
+                game.Do("click RKUI_NextPlayerButton", "wait 0.1");
+            }
+            game.Do("wait 5");
+            Assert.Contains(points.Values, v => v > 0);
+            foreach (RK_PlayerScore score in Match.PlayersScore)
+                Assert.Equal(points[score.PlayerID], score.PVs);
+        }
     }
 }
