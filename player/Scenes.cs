@@ -416,7 +416,7 @@ namespace Rawsiko.Player
             map._RKUI_OwnMaterials = Go(map._RKUI_MapBack, "RKUI_OwnMaterials");
             map._RKUI_OwnMaterialPrefab = Img(owner.transform.parent.gameObject, "RKUI_OwnMaterial").gameObject;
             map._RKUI_ChinaCommerce = Img(content, "RKUI_ChinaCommerce").gameObject;
-            map._RKUI_ZoomAllButton = Btn(mapObject, "RKUI_ZoomAllButton");
+            map._RKUI_ZoomAllButton = Btn(mapObject, "RKUI_ZoomAllButton", () => content.transform.localPosition = Vector3.zero);
             input._RKUI_Text = Txt(mapObject, "RKUI_InputText");
             input._RKUI_AppVersion = Txt(mapObject, "RKUI_AppVersion");
             input.Resolution = Txt(mapObject, "RKUI_Resolution");
@@ -478,7 +478,7 @@ namespace Rawsiko.Player
             pm._CurrentPlayerIcon = Img(pm._StatusPanel, "RKUI_CurrentPlayerIcon").gameObject;
             pm._GameServerStatusOn = Txt(pm._StatusPanel, "RKUI_GameServerStatusOn", "Server on").gameObject;
             pm._GameServerStatusOff = Txt(pm._StatusPanel, "RKUI_GameServerStatusOff", "Server off").gameObject;
-            pm._GameServerStatusNone = Txt(pm._StatusPanel, "RKUI_GameServerStatusNone", "Online").gameObject;
+            pm._GameServerStatusNone = Txt(pm._StatusPanel, "RKUI_GameServerStatusNone", "Local").gameObject;
             Btn(pm._StatusPanel, "RKUI_ForceCreatedRoomButton", pm.OnForceManuallyCreatedRoom);
 
             // Action tool

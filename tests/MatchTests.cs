@@ -279,6 +279,14 @@ namespace Rawsiko.Tests
             Assert.Equal(5, Current.TotAssetsToPLace);
             Assert.Equal(2, Current.GetAssetsByTerritory(own));
             Assert.Contains("\"1/2\"", game.Show("RKUI_" + own));
+
+            // The player panel follows the turn: the next seat, with all six still to place.
+            for (int i = 0; i < 5; i++)
+                game.Tap(own);
+            game.Do("click RKUI_NextPlayerButton");
+            Assert.NotEqual(player, Current.ID);
+            Assert.Contains("\"" + Current.Name + "\"", game.Show("RKUI_PlayerName"));
+            Assert.Contains("\"+6\"", game.Show("RKUI_TotAssetsToPlace"));
         }
 
         static void Take(Game game, string continent, params RK_TERRITORY_ID[] territories)
@@ -482,6 +490,12 @@ namespace Rawsiko.Tests
             Assert.Equal(30f, Game.Find<UnityEngine.Transform>("RKUI_MapContent").localPosition.x);
             game.Tap(RK_TERRITORY_ID.Spain);
             Assert.Contains(Match.Map.GetTerritoryByID(RK_TERRITORY_ID.Spain).Name, game.Show("RKUI_InputText"));
+
+            // A new match starts with the whole map in view.
+            game.Do("click RKUI_MainMenuButton", "click RKUI_StopMatchButton", "wait 5", "click RKUI_ScoreLeaveButton", "click RKUI_MatchMakingButton",
+                "click RKUI_Avatar_Jack", "click RKUI_Avatar_Kate", "click RKUI_Avatar_Sun", "click RKUI_StartGameMatchButton", "wait 3.5");
+            Assert.True(Match.IsStarted());
+            Assert.Equal(0f, Game.Find<UnityEngine.Transform>("RKUI_MapContent").localPosition.x);
         }
 
         [Fact]

@@ -151,14 +151,14 @@ namespace Rawsiko.Tests
         // The test's copy of the map: who took what, to pick the next territory as a player would.
         readonly RK_Map m_Map = new RK_Map();
 
-        /// <summary>What every client must show alike (pulsing colours aside), once they all show it twice running.</summary>
+        /// <summary>What every client must show alike (pulsing colours and each one's own-material markers aside), once they all show it twice running.</summary>
         string Settle()
         {
             string[] last = null;
             for (Stopwatch clock = Stopwatch.StartNew(); clock.ElapsedMilliseconds < 30000;)
             {
                 string[] shown = m_Clients.Select(c => c.Do("wait 0.3", "show RKUI_MapBack", "show RKUI_StatusPanel", "show RKUI_ActionTool")).ToArray();
-                string[] screens = shown.Select(s => Regex.Replace(s, "#[0-9A-F]{8}", "")).ToArray();
+                string[] screens = shown.Select(s => Regex.Replace(s, "#[0-9A-F]{8}|.*RKUI_OM_.*\n", "")).ToArray();
                 if (screens.All(s => s == screens[0]) && last != null && last.SequenceEqual(screens))
                     return shown[0];
                 last = screens;
@@ -223,6 +223,12 @@ namespace Rawsiko.Tests
             StartMatch();
             string screen = Settle();
             Assert.Equal(3, Players(screen).Length);
+            // Each client's player panel shows its own player, with the turn icon only on its turn.
+            foreach (Client c in m_Clients)
+            {
+                Assert.Contains("\"" + c.Name + "\"", c.Do("show RKUI_PlayerName"));
+                Assert.Equal(c == Current(screen), c.Active("RKUI_CurrentPlayerIcon"));
+            }
 
             // Only the current player's client acts: the others' map clicks are refused.
             Client other = m_Clients.First(c => c != Current(screen));

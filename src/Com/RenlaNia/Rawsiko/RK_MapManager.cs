@@ -310,9 +310,9 @@ namespace Com.RenlaNia.Rawsiko
         {
             RK_Player Local;
 
-            // In a local match the local player's materials are shown, otherwise the current
+            // In an online match the local player's materials are shown, otherwise the current
             // player's.
-            if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType == RK_MULTIPLAYER_TYPE.Local)
+            if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType != RK_MULTIPLAYER_TYPE.Local)
                 Local = RK_GameManager.Instance.GameMatch.GetLocalPlayer();
             else
                 Local = RK_GameManager.Instance.GameMatch.GetCurrentPlayer();
@@ -330,7 +330,7 @@ namespace Com.RenlaNia.Rawsiko
 
             RK_Objective Objective;
 
-            if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType == RK_MULTIPLAYER_TYPE.Local)
+            if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType != RK_MULTIPLAYER_TYPE.Local)
                 Objective = RK_GameManager.Instance.GameMatch.GetLocalPlayer().Objective;
             else
                 Objective = RK_GameManager.Instance.GameMatch.GetCurrentPlayer().Objective;

@@ -65,7 +65,7 @@ namespace Com.RenlaNia.Rawsiko
 			RK_Player CurrentPlayer = null;
 
 			// Check if the game mode is multiplayer-local or mp-network
-			if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType == RK_MULTIPLAYER_TYPE.Local)
+			if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType != RK_MULTIPLAYER_TYPE.Local)
 			{
 				// Take the local player
 				CurrentPlayer = RK_GameManager.Instance.GameMatch.GetLocalPlayer();
@@ -89,9 +89,9 @@ namespace Com.RenlaNia.Rawsiko
 			_TotAssetsToPlace.GetComponent<UnityEngine.UI.Text>().text = "+" + CurrentPlayer.TotAssetsToPLace.ToString();
 
 			// This is for Local Player:  if matches the local player
-			if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType == RK_MULTIPLAYER_TYPE.Local)
+			if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType != RK_MULTIPLAYER_TYPE.Local)
 			{
-				// In local mode the turn icon appears only while it is the local player's turn.
+				// Online, the turn icon appears only while it is the local player's turn.
 				_CurrentPlayerIcon.gameObject.SetActive((RK_GameManager.Instance.GameMatch.GameMatchStatus.CurrentPlayerID == RK_GameManager.Instance.GameMatch.GetLocalPlayer().ID));
 			}
 			// This is for Multiplayer:  always set to true because the player is always the local player 
@@ -103,7 +103,7 @@ namespace Com.RenlaNia.Rawsiko
 			UpdatePanel();
 
 			// Set the proper GUI Game Server Connection Status
-			if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType == RK_MULTIPLAYER_TYPE.Local)
+			if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType != RK_MULTIPLAYER_TYPE.Local)
 			{
 				// The Game Server is ON
 				if (RK_Multiplayer.Instance.IsGameServerOn())
