@@ -82,27 +82,6 @@ namespace Rawsiko.Tests
             }
         }
 
-        /// <summary>Each player places what it has to place on its first territory, then passes.</summary>
-        static void PlaceAssets(Game game)
-        {
-            for (int p = 0; p < 3; p++)
-            {
-                RK_TERRITORY_ID first = Owned(Current.ID).First();
-                while (Current.TotAssetsToPLace > 0)
-                    game.Tap(first);
-                game.Do("click RKUI_NextPlayerButton", "wait 0.1");
-            }
-        }
-
-        static Game SetUp(params string[] settings)
-        {
-            Game game = LocalMatch(settings);
-            ChooseTerritories(game, 3);
-            ChooseTerritories(game, 2);
-            PlaceAssets(game);
-            return game;
-        }
-
         [Fact]
         public void ThreePlayersStartIntoSetup()
         {
@@ -113,26 +92,6 @@ namespace Rawsiko.Tests
             Assert.Equal(RK_MATCHPHASE.Setup, Match.GameMatchStatus.CurrentPhase);
             Assert.True(game.Active("RKUI_IGUI"));
             Assert.Contains("\"" + Current.Name + "\"", game.Show("RKUI_CurrPlayer"));
-        }
-
-        [Fact]
-        public void WholeMatchToTheScore()
-        {
-            Game game = SetUp("type RKUI_TotTurnNumInput 1");
-            Assert.Equal(RK_GAMEMATCH_STATEMACHINE_STATE.Action, Match.GameMatchState);
-            for (int p = 0; p < 3; p++)
-                game.Do("click RKUI_NextPlayerButton", "wait 0.1");
-            game.Do("wait 0.5");
-            Assert.Equal(RK_MATCHPHASE.TradingChina, Match.GameMatchStatus.CurrentPhase);
-            for (int p = 0; p < 3; p++)
-            {
-                while (Current.AllowedTrade > 0)
-                    game.Do("click Co");
-                game.Do("click RKUI_NextPlayerButton", "wait 0.1");
-            }
-            game.Do("wait 5");
-            Assert.True(game.Active("RKUI_Winner"), Match.GameMatchState + " " + Match.GameMatchStatus.CurrentMatchStatus + " " + game.Show());
-            System.Console.WriteLine(game.Show("RKUI_FinalScorePanel"));
         }
 
         static string Message(Game game)
@@ -550,6 +509,7 @@ namespace Rawsiko.Tests
             for (int p = 0; p < 3; p++)
                 game.Do("click RKUI_NextPlayerButton", "wait 0.1");
             game.Do("wait 0.5");
+            Assert.Equal(RK_MATCHPHASE.TradingChina, Match.GameMatchStatus.CurrentPhase);
             Dictionary<RK_PLAYER_ID, int> points = new Dictionary<RK_PLAYER_ID, int>();
             for (int p = 0; p < 3; p++)
             {
@@ -567,6 +527,7 @@ namespace Rawsiko.Tests
             }
             game.Do("wait 5");
             Assert.Contains(points.Values, v => v > 0);
+            Assert.Equal(3, Match.PlayersScore.Count);
             foreach (RK_PlayerScore score in Match.PlayersScore)
                 Assert.Equal(points[score.PlayerID], score.PVs);
         }

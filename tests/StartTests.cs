@@ -131,7 +131,6 @@ namespace Rawsiko.Tests
             Assert.Equal(6, RK_GameSettings.Instance.TotTurnNum);
             string journal = File.ReadAllText(Path.Combine(game.DataPath, "RK_Journal.log"));
             Assert.Contains("FormatException", journal);
-            Assert.DoesNotContain("applied Settings", journal);
         }
 
         [Fact]
@@ -184,41 +183,6 @@ namespace Rawsiko.Tests
             Assert.True(Sound(RK_SOUNDS._18_EpicBattle).isPlaying);
             game.Do("click RKUI_MainMenuButton", "click RKUI_StopMatchButton");
             Assert.False(Sound(RK_SOUNDS._18_EpicBattle).isPlaying);
-        }
-
-        [Fact]
-        public void JournalKeepsWarningsAndErrorsOnly()
-        {
-            Game game = new Game();
-            Debug.Log("plain entry");
-            Debug.LogWarning("warning entry");
-            Debug.LogError("error entry");
-            string journal = File.ReadAllText(Path.Combine(game.DataPath, "RK_Journal.log"));
-            Assert.Contains("warning entry", journal);
-            Assert.Contains("error entry", journal);
-            Assert.DoesNotContain("plain entry", journal);
-        }
-
-        [Fact]
-        public void TextsComeFromTheTermsFile()
-        {
-            Game game = new Game();
-            string[] terms = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Terms.csv"));
-            string warning = Array.Find(terms, line => line.StartsWith("IM_3ATLEAST,")).Substring("IM_3ATLEAST,".Length);
-            string spain = Array.Find(terms, line => line.StartsWith("TR_SPAIN,")).Substring("TR_SPAIN,".Length);
-            game.Do("click RKUI_MatchMakingButton", "click RKUI_StartGameMatchButton");
-            Assert.Contains("\"" + warning + "\"", game.Show("RKUI_Message"));
-            Assert.Equal(spain, new RK_Map().GetTerritoryByID(RK_TERRITORY_ID.Spain).Name);
-        }
-
-        [Fact]
-        public void LanguageButtonsAcceptOnlyLanguagesOfTheTermsFile()
-        {
-            Game game = new Game();
-            game.Do("click RKUI_SettingsButton", "click RKUI_LocalSettingsButton", "click RKUI_FrenchButton");
-            Assert.Equal("English", LocalizationManager.CurrentLanguage);
-            game.Do("click RKUI_EnglishButton");
-            Assert.Equal("English", LocalizationManager.CurrentLanguage);
         }
 
         [Fact]

@@ -11,10 +11,6 @@ namespace ExitGames.Client.Photon
         {
         }
 
-        public Hashtable(IDictionary<object, object> other) : base(other)
-        {
-        }
-
         /// <summary>The value under key, or null when the key is not there.</summary>
         public new object this[object key]
         {

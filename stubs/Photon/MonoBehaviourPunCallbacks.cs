@@ -37,10 +37,6 @@ namespace Photon.Pun
         {
         }
 
-        public virtual void OnLeftLobby()
-        {
-        }
-
         /// <summary>The rooms of the lobby that changed since the last update.</summary>
         public virtual void OnRoomListUpdate(List<RoomInfo> roomList)
         {
@@ -49,11 +45,6 @@ namespace Photon.Pun
         #endregion
 
         #region Matchmaking
-
-        /// <summary>This client created the room (OnJoinedRoom follows).</summary>
-        public virtual void OnCreatedRoom()
-        {
-        }
 
         public virtual void OnCreateRoomFailed(short returnCode, string message)
         {

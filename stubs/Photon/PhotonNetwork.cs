@@ -182,7 +182,7 @@ namespace Photon.Pun
             get { CheckEngineReset(); return s_CurrentRoom; }
         }
 
-        /// <summary>Creates a room of that name and joins it (OnCreatedRoom, OnJoinedRoom, or OnCreateRoomFailed).</summary>
+        /// <summary>Creates a room of that name and joins it (OnJoinedRoom, or OnCreateRoomFailed).</summary>
         public static bool CreateRoom(string roomName, RoomOptions roomOptions = null)
         {
             RoomOptions options = roomOptions ?? new RoomOptions();
@@ -464,7 +464,6 @@ namespace Photon.Pun
                     return;
                 case "leftLobby":
                     s_InLobby = false;
-                    QueueCallback(delegate (MonoBehaviourPunCallbacks target) { target.OnLeftLobby(); });
                     return;
                 case "rooms":
                     if (s_InLobby)
@@ -556,10 +555,6 @@ namespace Photon.Pun
                 room.AddPlayer((int)description["actor"] == s_LocalPlayer.ActorNumber ? s_LocalPlayer : NewPlayer(description));
             }
             s_CurrentRoom = room;
-            if ((bool)message["created"])
-            {
-                QueueCallback(delegate (MonoBehaviourPunCallbacks target) { target.OnCreatedRoom(); });
-            }
             QueueCallback(delegate (MonoBehaviourPunCallbacks target) { target.OnJoinedRoom(); });
         }
 
@@ -637,7 +632,7 @@ namespace Photon.Pun
                     continue;
                 }
                 PhotonStream stream = new PhotonStream(true, null);
-                Serialize(view, stream, s_LocalPlayer);
+                Serialize(view, stream);
                 if (stream.Count > 0)
                 {
                     JsonObject data = Message("data");
@@ -655,16 +650,16 @@ namespace Photon.Pun
             {
                 if (null != view && view.ViewID == viewID && !view.IsMine)
                 {
-                    Serialize(view, new PhotonStream(false, PhotonConnection.DecodeValues(values)), view.Owner);
+                    Serialize(view, new PhotonStream(false, PhotonConnection.DecodeValues(values)));
                     return;
                 }
             }
         }
 
         // Every IPunObservable component of the view's GameObject, in order, on the one stream.
-        private static void Serialize(PhotonView view, PhotonStream stream, Player sender)
+        private static void Serialize(PhotonView view, PhotonStream stream)
         {
-            PhotonMessageInfo info = new PhotonMessageInfo(sender, view);
+            PhotonMessageInfo info = new PhotonMessageInfo();
             foreach (IPunObservable observed in view.GetComponents<IPunObservable>())
             {
                 try

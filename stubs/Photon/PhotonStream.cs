@@ -26,11 +26,6 @@ namespace Photon.Pun
             get { return m_Write; }
         }
 
-        public bool IsReading
-        {
-            get { return !m_Write; }
-        }
-
         /// <summary>Values written and not read.</summary>
         public int Count
         {

@@ -48,26 +48,8 @@ namespace Photon.Pun
         void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info);
     }
 
-    /// <summary>Who sent a serialized view update, and for which view.</summary>
+    /// <summary>About a serialized view update; the game reads nothing of it.</summary>
     public struct PhotonMessageInfo
     {
-        private readonly Player m_Sender;
-        private readonly PhotonView m_PhotonView;
-
-        public PhotonMessageInfo(Player sender, PhotonView view)
-        {
-            m_Sender = sender;
-            m_PhotonView = view;
-        }
-
-        public Player Sender
-        {
-            get { return m_Sender; }
-        }
-
-        public PhotonView photonView
-        {
-            get { return m_PhotonView; }
-        }
     }
 }

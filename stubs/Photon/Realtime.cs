@@ -152,11 +152,6 @@ namespace Photon.Realtime
             get { return m_RemovedFromList; }
             internal set { m_RemovedFromList = value; }
         }
-
-        public override string ToString()
-        {
-            return "Room '" + m_Name + "' " + PlayerCount + "/" + m_MaxPlayers + (m_IsOpen ? " open" : " closed");
-        }
     }
 
     /// <summary>The room the client is in, with its players and master client.</summary>

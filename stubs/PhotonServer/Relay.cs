@@ -253,7 +253,6 @@ namespace Rawsiko.PhotonServer
             joined["max"] = room.MaxPlayers;
             joined["actor"] = peer.ActorNumber;
             joined["master"] = room.MasterClientId;
-            joined["created"] = create;
             JsonArray players = new JsonArray();
             foreach (Peer player in room.Players)
             {

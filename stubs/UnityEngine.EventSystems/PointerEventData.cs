@@ -20,8 +20,6 @@ namespace UnityEngine.EventSystems
         public int clickCount { get; set; }
         public bool dragging { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
-        /// <summary>The object that took the press (its pointer-down or click handler).</summary>
-        public GameObject pointerPress { get; set; }
 
         public bool IsScrolling()
         {

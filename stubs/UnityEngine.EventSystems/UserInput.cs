@@ -39,12 +39,12 @@ namespace UnityEngine.EventSystems
             if (button != null)
             {
                 if (button.interactable)
-                    Dispatch(() => button.onClick.Invoke());
+                    Engine.SafeCall(() => button.onClick.Invoke());
             }
             else if (toggle != null)
             {
                 if (toggle.interactable)
-                    Dispatch(() => toggle.isOn = !toggle.isOn);
+                    Engine.SafeCall(() => toggle.isOn = !toggle.isOn);
             }
             else
             {
@@ -114,9 +114,9 @@ namespace UnityEngine.EventSystems
         }
 
         /// <summary>
-        /// Types TEXT into NAME's InputField or TMP_InputField: the text is set (onValueChanged fires if it changes),
-        /// then the edit ends: onEndEdit for an InputField, onSubmit then onEndEdit for a TMP_InputField. Throws when
-        /// the field is read-only or not interactable, since typing would not reach it.
+        /// Types TEXT into NAME's InputField or TMP_InputField: the text is set (a TMP_InputField's onValueChanged fires
+        /// if it changes), then an InputField's edit ends (onEndEdit). Throws when the InputField is read-only or the
+        /// field is not interactable, since typing would not reach it.
         /// </summary>
         public static void Type(string name, string text)
         {
@@ -126,7 +126,7 @@ namespace UnityEngine.EventSystems
             if (field == null && tmpField == null)
                 throw new InvalidOperationException(name + " has no input field");
             Selectable selectable = field != null ? (Selectable)field : tmpField;
-            if (field != null ? field.readOnly : tmpField.readOnly)
+            if (field != null && field.readOnly)
                 throw new InvalidOperationException(name + " is read-only");
             if (!selectable.interactable)
                 throw new InvalidOperationException(name + " is not interactable");
@@ -134,15 +134,11 @@ namespace UnityEngine.EventSystems
             string typed = text ?? "";
             if (field != null)
             {
-                Dispatch(() => field.text = typed);
-                Dispatch(() => field.onEndEdit.Invoke(field.text));
+                field.text = typed;
+                Engine.SafeCall(() => field.onEndEdit.Invoke(field.text));
             }
             else
-            {
-                Dispatch(() => tmpField.text = typed);
-                Dispatch(() => tmpField.onSubmit.Invoke(tmpField.text));
-                Dispatch(() => tmpField.onEndEdit.Invoke(tmpField.text));
-            }
+                Engine.SafeCall(() => tmpField.text = typed);
             Engine.Frame();
         }
 
@@ -160,7 +156,7 @@ namespace UnityEngine.EventSystems
                 throw new InvalidOperationException(name + " has no option " + index.ToString(CultureInfo.InvariantCulture)
                     + " (it has " + dropdown.options.Count.ToString(CultureInfo.InvariantCulture) + ")");
             if (dropdown.interactable)
-                Dispatch(() => dropdown.value = index);
+                Engine.SafeCall(() => dropdown.value = index);
             Engine.Frame();
         }
 
@@ -177,7 +173,7 @@ namespace UnityEngine.EventSystems
             if (float.IsNaN(value))
                 throw new ArgumentException("not a number");
             if (slider.interactable)
-                Dispatch(() => slider.value = value);
+                Engine.SafeCall(() => slider.value = value);
             Engine.Frame();
         }
 
@@ -400,11 +396,6 @@ namespace UnityEngine.EventSystems
             RaycastResult hit = new RaycastResult();
             hit.gameObject = target;
             data.pointerCurrentRaycast = hit;
-            // As in Unity, the press belongs to the pointer-down handler's object, or else the click handler's.
-            GameObject pressed = FindHandlerObject<IPointerDownHandler>(target);
-            if (pressed == null)
-                pressed = FindHandlerObject<IPointerClickHandler>(target);
-            data.pointerPress = pressed;
             return data;
         }
 
@@ -423,19 +414,7 @@ namespace UnityEngine.EventSystems
             if (receiver == null)
                 return;
             foreach (T handler in HandlersOn<T>(receiver))
-                Dispatch(() => call(handler, data));
-        }
-
-        private static void Dispatch(Action action)
-        {
-            try
-            {
-                action();
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-            }
+                Engine.SafeCall(() => call(handler, data));
         }
 
         #endregion

@@ -22,16 +22,6 @@ namespace UnityEngine.Events
             }
         }
 
-        internal void RemoveDelegate(Delegate listener)
-        {
-            m_Listeners.RemoveAll(d => d.Equals(listener));
-        }
-
-        public void RemoveAllListeners()
-        {
-            m_Listeners.Clear();
-        }
-
         // Listeners added while the event runs are called from the next Invoke on.
         internal Delegate[] Snapshot()
         {
@@ -54,11 +44,6 @@ namespace UnityEngine.Events
             AddDelegate(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            RemoveDelegate(call);
-        }
-
         public void Invoke()
         {
             foreach (Delegate d in Snapshot())
@@ -73,11 +58,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             AddDelegate(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            RemoveDelegate(call);
         }
 
         public void Invoke(T0 arg0)

@@ -1,6 +1,6 @@
 // Stand-in for Unity's UnityEngine.UI.Dropdown (engine not available here): a list of options and the index of
 // the chosen one. Setting value clamps it to the options and fires onValueChanged when it changes; with no options
-// it is ignored, as in Unity. The optional captionText shows the chosen option's text.
+// it is ignored, as in Unity.
 using System.Collections.Generic;
 using UnityEngine.Events;
 
@@ -30,17 +30,10 @@ namespace UnityEngine.UI
         private int m_Value;
         private DropdownEvent m_OnValueChanged = new DropdownEvent();
 
-        /// <summary>Label that shows the chosen option; may stay null.</summary>
-        public Text captionText;
-
         public List<OptionData> options
         {
             get { return m_Options; }
-            set
-            {
-                m_Options = value ?? new List<OptionData>();
-                RefreshShownValue();
-            }
+            set { m_Options = value ?? new List<OptionData>(); }
         }
 
         public DropdownEvent onValueChanged
@@ -60,7 +53,6 @@ namespace UnityEngine.UI
                 if (m_Value == newValue)
                     return;
                 m_Value = newValue;
-                RefreshShownValue();
                 m_OnValueChanged.Invoke(m_Value);
             }
         }
@@ -69,7 +61,6 @@ namespace UnityEngine.UI
         {
             foreach (string option in options)
                 m_Options.Add(new OptionData(option));
-            RefreshShownValue();
         }
 
         /// <summary>Empties the list and sets value to 0 without firing onValueChanged, as Unity does.</summary>
@@ -77,15 +68,11 @@ namespace UnityEngine.UI
         {
             m_Options.Clear();
             m_Value = 0;
-            RefreshShownValue();
         }
 
-        /// <summary>Writes the chosen option's text (or "" without options) to captionText, if any.</summary>
+        /// <summary>Redraws the chosen option; nothing is drawn here (UserInput's `show` reads the value).</summary>
         public void RefreshShownValue()
         {
-            if (captionText == null)
-                return;
-            captionText.text = (m_Value >= 0 && m_Value < m_Options.Count) ? m_Options[m_Value].text : "";
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for Unity's UnityEngine.UI.ScrollRect (engine not available here): pans its content with a left-button
-// drag. A drag begun with the left button moves content.localPosition by each OnDrag's delta (only along the
-// enabled axes); other buttons are ignored, as Unity's ScrollRect does. normalizedPosition is a stored value: there
-// is no layout to derive it from.
+// drag. A drag begun with the left button moves content.localPosition by each OnDrag's delta; other buttons are
+// ignored, as Unity's ScrollRect does. normalizedPosition is a stored value: there is no layout to derive it from.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -16,9 +15,6 @@ namespace UnityEngine.UI
         }
 
         private RectTransform m_Content;
-        private bool m_Horizontal = true;
-        private bool m_Vertical = true;
-        private MovementType m_MovementType = MovementType.Elastic;
         private Vector2 m_NormalizedPosition;
         private bool m_Dragging;
 
@@ -26,24 +22,6 @@ namespace UnityEngine.UI
         {
             get { return m_Content; }
             set { m_Content = value; }
-        }
-
-        public bool horizontal
-        {
-            get { return m_Horizontal; }
-            set { m_Horizontal = value; }
-        }
-
-        public bool vertical
-        {
-            get { return m_Vertical; }
-            set { m_Vertical = value; }
-        }
-
-        public MovementType movementType
-        {
-            get { return m_MovementType; }
-            set { m_MovementType = value; }
         }
 
         public Vector2 normalizedPosition
@@ -69,9 +47,7 @@ namespace UnityEngine.UI
         {
             if (!m_Dragging || !IsDraggable(eventData) || m_Content == null)
                 return;
-            float dx = m_Horizontal ? eventData.delta.x : 0f;
-            float dy = m_Vertical ? eventData.delta.y : 0f;
-            m_Content.localPosition = m_Content.localPosition + new Vector3(dx, dy, 0f);
+            m_Content.localPosition = m_Content.localPosition + new Vector3(eventData.delta.x, eventData.delta.y, 0f);
         }
 
         public virtual void OnEndDrag(PointerEventData eventData)

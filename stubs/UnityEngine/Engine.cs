@@ -1,5 +1,5 @@
 // Stand-in for the Unity player loop (engine not available here). Stand-in-only static class
-// Engine: the frame driver (Frame, Frames, Reset, Roots, QuitRequested) and the lifecycle Unity
+// Engine: the frame driver (Frame, Reset, Roots, QuitRequested) and the lifecycle Unity
 // runs on behaviours: Awake when first active in the hierarchy, OnEnable/OnDisable on activation
 // changes, Start before the first Update, Update each frame, coroutines resumed after Update,
 // Destroy carried out at the end of the frame. Also Coroutine, YieldInstruction, WaitForSeconds
@@ -87,14 +87,6 @@ namespace UnityEngine
             finally
             {
                 s_InFrame = false;
-            }
-        }
-
-        public static void Frames(int n)
-        {
-            for (int i = 0; i < n; i++)
-            {
-                Frame();
             }
         }
 

@@ -107,21 +107,6 @@ namespace UnityEngine
             m_Pixels[Index(x, y)] = color;
         }
 
-        /// <summary>All pixels, row by row from the bottom (y = 0) up.</summary>
-        public Color[] GetPixels()
-        {
-            return (Color[])m_Pixels.Clone();
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            if (colors == null || colors.Length != m_Pixels.Length)
-            {
-                throw new ArgumentException("SetPixels needs width * height colours.");
-            }
-            Array.Copy(colors, m_Pixels, m_Pixels.Length);
-        }
-
         /// <summary>Uploads to the graphics card in Unity; nothing to do here.</summary>
         public void Apply()
         {

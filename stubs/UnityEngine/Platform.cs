@@ -318,13 +318,7 @@ namespace UnityEngine
 
         public static int GetInt(string key)
         {
-            return GetInt(key, 0);
-        }
-
-        public static int GetInt(string key, int defaultValue)
-        {
-            object value;
-            return Values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
+            return Get(key, 0);
         }
 
         public static void SetInt(string key, int value)
@@ -334,13 +328,7 @@ namespace UnityEngine
 
         public static float GetFloat(string key)
         {
-            return GetFloat(key, 0f);
-        }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object value;
-            return Values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
+            return Get(key, 0f);
         }
 
         public static void SetFloat(string key, float value)
@@ -350,13 +338,14 @@ namespace UnityEngine
 
         public static string GetString(string key)
         {
-            return GetString(key, "");
+            return Get(key, "");
         }
 
-        public static string GetString(string key, string defaultValue)
+        // The value under key when it was set with that type, else the default, as Unity answers.
+        private static T Get<T>(string key, T defaultValue)
         {
             object value;
-            return Values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
+            return Values.TryGetValue(key, out value) && value is T ? (T)value : defaultValue;
         }
 
         public static void SetString(string key, string value)
@@ -367,11 +356,6 @@ namespace UnityEngine
         public static bool HasKey(string key)
         {
             return Values.ContainsKey(key);
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
         }
 
         public static void Save()

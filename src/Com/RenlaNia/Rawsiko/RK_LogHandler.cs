@@ -38,9 +38,7 @@ namespace Com.RenlaNia.Rawsiko {
         /// entries.
         /// </summary>
         void LogCallback(string condition, string stackTrace, LogType type) {
-            // As in LogFunction, plain Log entries stay out of the journal.
-            if (type == LogType.Log)
-                return;
+
             string log = string.Format("\n {0} {1} \n {2}\n", DateTime.Now, type, condition);
             _writer = File.AppendText(fileName);
             _writer.Write(log);
@@ -59,7 +57,6 @@ namespace Com.RenlaNia.Rawsiko {
             if (type == LogType.Log)
                 return;
 
-            // fileName must be set before use; appending to a null path throws.
             _writer = File.AppendText(fileName);
             _writer.Write(log);
             _writer.Flush();

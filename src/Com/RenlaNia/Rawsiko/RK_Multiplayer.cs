@@ -53,10 +53,6 @@ namespace Com.RenlaNia.Rawsiko
         /// </summary>
         private string m_LastRoomName;
         /// <summary>
-        /// Why the connection last failed or ended; None since the last reset.
-        /// </summary>
-        private DisconnectCause m_LastDisconnectCause;
-        /// <summary>
         /// The lobby's rooms by name, as the room list updates leave them.
         /// </summary>
         private Dictionary<string, RoomInfo> m_RoomList;
@@ -101,7 +97,6 @@ namespace Com.RenlaNia.Rawsiko
             m_EnabledMatchMaking = false;
             m_EnableOnlineMultiplayer = false;
             m_LastRoomName = "";
-            m_LastDisconnectCause = DisconnectCause.None;
             m_RoomList = new Dictionary<string, RoomInfo>();
             m_LeftPlayers = new List<int>();
         }
@@ -176,7 +171,7 @@ namespace Com.RenlaNia.Rawsiko
                 return true;
             }
 
-            bool CanAct = (GameMatch.Players.Count > 0) && (GameMatch.GetCurrentPlayer().PhotonID == PhotonLocalPlayer());
+            bool CanAct = (GameMatch.GetCurrentPlayer().PhotonID == PhotonLocalPlayer());
             if ((false == CanAct) && (true == WarnIfRefused))
             {
                 RK_SoundManager.Instance.Play(RK_SOUNDS._04_WrongOperation);
@@ -253,11 +248,17 @@ namespace Com.RenlaNia.Rawsiko
         }
 
         /// <summary>
-        /// Forgets what the last connection left behind, so the lobby screen starts clean.
+        /// Forgets what the last connection left behind, so the lobby screen starts clean: the
+        /// players who left and, once that connection is gone, its rooms. While connected the room
+        /// list is the lobby's own, kept up by its updates, which carry only what changed.
         /// </summary>
         public void ResetOnDisconnected()
         {
-            m_LastDisconnectCause = DisconnectCause.None;
+            if (false == PhotonNetwork.IsConnected)
+            {
+                m_RoomList.Clear();
+            }
+            m_LeftPlayers.Clear();
         }
 
         #endregion
@@ -472,7 +473,6 @@ namespace Com.RenlaNia.Rawsiko
         public override void OnDisconnected(DisconnectCause cause)
         {
             Debug.Log("RK_Multiplayer: disconnected from the game server (" + cause.ToString() + ")");
-            m_LastDisconnectCause = cause;
             m_RoomList.Clear();
             m_LeftPlayers.Clear();
         }
