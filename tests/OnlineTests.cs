@@ -146,6 +146,21 @@ namespace Rawsiko.Tests
             Assert.False(A.Active("RKUI_MatchMakingPanel"));
         }
 
+        [Fact]
+        public void LobbyKeepsItsRoomsAcrossAVisitToTheSettings()
+        {
+            foreach (Client c in m_Clients)
+                c.Do("click RKUI_PlayButton", "wait 1", "click RKUI_MatchMakingButton", "click RKUI_OnlineButton");
+            A.Until(o => o.Contains("\"Connected\""), "show RKUI_GameServerStatus");
+            A.Do("type RKUI_GameMatchName Alpha", "click RKUI_AddGameMatchButton");
+            B.Until(o => o.Contains("\"Alpha\""), "pick RKUI_GameMatchList 1", "show RKUI_GameMatchName");
+            B.Do("click RKUI_MatchMakingSettingsButton", "click RKUI_SettingsCloseButton");
+            C.Until(o => o.Contains("\"Connected\""), "show RKUI_GameServerStatus");
+            C.Do("type RKUI_GameMatchName Beta", "click RKUI_AddGameMatchButton");
+            B.Until(o => o.Contains("\"Beta\""), "pick RKUI_GameMatchList 2", "show RKUI_GameMatchName");
+            Assert.Contains("\"Alpha\"", B.Do("pick RKUI_GameMatchList 1", "show RKUI_GameMatchName"));
+        }
+
         #region The match kept in step
 
         // The test's copy of the map: who took what, to pick the next territory as a player would.
