@@ -194,7 +194,9 @@ namespace Rawsiko.Tests
             Assert.Contains(ScriptLocalization.IM_EMPTYTERRITORY, game.Show("RKUI_InputText"));
             game.Tap(elsewhere);
             Assert.Contains(ScriptLocalization.WM_HAVENTSELECTEDCONTINENT, Message(game));
-            CloseMessages(game);
+            // The info panel clears the shown notice; the next one still shows.
+            game.Do("click RKUI_InfoButton", "click RKUI_InfoCloseButton");
+            Assert.False(game.Active("RKUI_MessagePanel"));
 
             RK_TERRITORY_ID first = FreeTerritory(mine);
             game.Tap(first);
@@ -321,6 +323,9 @@ namespace Rawsiko.Tests
             game.Tap(RK_TERRITORY_ID.Germany);
             game.Tap(RK_TERRITORY_ID.Morocco);
             Assert.Contains(ScriptLocalization.WM_NEIGHTBORSTARTING, Message(game));
+
+            game.Do("click HREE");
+            Assert.Contains("[HREE] " + ScriptLocalization.RM_HREE, game.Show("RKUI_InputText"));
         }
 
         [Fact]
@@ -329,7 +334,8 @@ namespace Rawsiko.Tests
             Game game = ManualSetUp();
             game.Tap(RK_TERRITORY_ID.Spain);
             game.Tap(RK_TERRITORY_ID.Morocco);
-            game.Do("click RKUI_ApplyButton");
+            // A second Apply while the dice spin adds no second roll.
+            game.Do("click RKUI_ApplyButton", "click RKUI_ApplyButton");
             Assert.True(game.Active("RKUI_Dices"));
             Assert.True(game.Active("RKUI_DiceAttack3"));
             Assert.False(game.Active("RKUI_DiceDefend2"));
@@ -349,6 +355,7 @@ namespace Rawsiko.Tests
             }
             game.Do("wait 3");
             Assert.False(game.Active("RKUI_Dices"));
+            Assert.DoesNotContain("Exception", System.IO.File.ReadAllText(System.IO.Path.Combine(game.DataPath, "RK_Journal.log")));
         }
 
         [Fact]
@@ -442,11 +449,13 @@ namespace Rawsiko.Tests
         }
 
         [Fact]
-        public void RightDragPansTheMap()
+        public void LeftAndRightDragPanTheMap()
         {
             Game game = ManualSetUp();
             game.Do("drag RKUI_MapImage 30 20 right");
             Assert.Equal(30f, Game.Find<UnityEngine.Transform>("RKUI_MapContent").localPosition.x);
+            game.Do("drag RKUI_MapImage -10 0");
+            Assert.Equal(20f, Game.Find<UnityEngine.Transform>("RKUI_MapContent").localPosition.x);
             game.Tap(RK_TERRITORY_ID.Spain);
             Assert.Contains(Match.Map.GetTerritoryByID(RK_TERRITORY_ID.Spain).Name, game.Show("RKUI_InputText"));
 

@@ -121,16 +121,17 @@ namespace Rawsiko.Tests
         }
 
         [Fact]
-        public void NonNumericTurnCountIsLoggedAndNothingSaved()
+        public void NonNumericTurnCountKeepsTheOldCountAndTheRestIsSavedAndLogged()
         {
             Game game = new Game();
+            bool stranglehold = RK_GameSettings.Instance.MonopolyStranglehold;
             game.Do("click RKUI_SettingsButton", "type RKUI_TotTurnNumInput many", "click RKUI_MonopolyStrangleholdToggle",
                 "click RKUI_SettingsApplyButton");
-            Assert.True(game.Active("RKUI_SettingsPanel"));
-            Assert.False(PlayerPrefs.HasKey("TotTurnNum"));
             Assert.Equal(6, RK_GameSettings.Instance.TotTurnNum);
+            Assert.Equal(6, PlayerPrefs.GetInt("TotTurnNum"));
+            Assert.NotEqual(stranglehold, RK_GameSettings.Instance.MonopolyStranglehold);
             string journal = File.ReadAllText(Path.Combine(game.DataPath, "RK_Journal.log"));
-            Assert.Contains("FormatException", journal);
+            Assert.Contains("applied Settings", journal);
         }
 
         [Fact]

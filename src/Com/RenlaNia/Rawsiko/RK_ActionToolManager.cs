@@ -177,8 +177,10 @@ namespace Com.RenlaNia.Rawsiko
                     RK_SoundManager.Instance.Play(RK_SOUNDS._08_ActionMovingEnabled);
                     break;
                 // The attack is split in two: the dice spin for rollAnimTime, and only then are
-                // results rolled and applied.
+                // results rolled and applied. While they spin, Apply starts no second attack.
                 case RK_ACTION_TYPE.Attack:
+                    if (rolling)
+                        break;
                     ManageAttackBefore(true);
                     StartCoroutine(ManageAttackAfter(true, null, rollAnimTime));
                     break;

@@ -47,6 +47,8 @@ namespace Com.RenlaNia.Rawsiko
     {
 
         private static RK_Singleton _instance;
+        // One slot per subclass, so two different singletons can share a scene.
+        private static readonly System.Collections.Generic.Dictionary<System.Type, RK_Singleton> _instances = new System.Collections.Generic.Dictionary<System.Type, RK_Singleton>();
 
         public static RK_Singleton Instance
         {
@@ -58,13 +60,13 @@ namespace Com.RenlaNia.Rawsiko
 
         private void Awake()
         {
-            if (_instance != null && _instance != this)
+            if (_instances.TryGetValue(GetType(), out RK_Singleton other) && other != null && other != this)
             {
                 Destroy(gameObject);
                 return;
             }
 
-            _instance = this;
+            _instance = _instances[GetType()] = this;
         }
     }
 

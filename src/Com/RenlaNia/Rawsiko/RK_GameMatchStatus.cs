@@ -338,10 +338,8 @@ namespace Com.RenlaNia.Rawsiko
 
         public int CurrentTurn
         {
-            // The stored turn is one less than the public value: Reset sets the field to 1, so
-            // CurrentTurn reads 2 right after a reset, and setting CurrentTurn to 5 stores 4.
-            get { return m_CurrentTurn + 1; }
-            set { m_CurrentTurn = value - 1; }
+            get { return m_CurrentTurn; }
+            set { m_CurrentTurn = value; }
         }
         public RK_MATCHPHASE CurrentPhase
         {
@@ -413,13 +411,10 @@ namespace Com.RenlaNia.Rawsiko
             }
         }
 
-		/// <summary>
-		/// Only the ID is reset here; CurrentPlayerIdx keeps its old value, so NextPlayer will
-		/// advance from that index and not from the first player.
-		/// </summary>
 		public void ResetToFirstPlayer()
 		{
 			m_CurrentPlayerID = m_FirstPlayerID;
+			m_CurrentPlayerIdx = PlayerIDToIdx(m_FirstPlayerID);
 		}
 
 		public void ForceFirstPlayer()

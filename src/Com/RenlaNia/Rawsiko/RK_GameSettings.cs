@@ -107,17 +107,17 @@ namespace Com.RenlaNia.Rawsiko
             m_AvatarColors.Add(new Color(255f / 255f, 0 / 255f, 0 / 255f));//RK_PLAYER_ID.Kate
             m_AvatarColors.Add(new Color(0 / 255f, 154f / 255f, 229f / 255f));//RK_PLAYER_ID.Claire
             m_AvatarColors.Add(new Color(0 / 255f, 64f / 255f, 128f / 255f));//RK_PLAYER_ID.Sun
-            m_AvatarColors.Add(new Color(225f / 255f, 2225f / 255f, 0 / 255f));//RK_PLAYER_ID.Alex
+            m_AvatarColors.Add(new Color(225f / 255f, 225f / 255f, 0 / 255f));//RK_PLAYER_ID.Alex
             m_AvatarColors.Add(new Color(140f / 255f, 140f / 255f, 0 / 255f));//RK_PLAYER_ID.Kyra
             m_AvatarColors.Add(new Color(255f / 255f, 0 / 255f, 0 / 255f));//RK_PLAYER_ID.Charlie
             m_AvatarColors.Add(new Color(0 / 255f, 154f / 255f, 229f / 255f));//RK_PLAYER_ID.Daniel
             m_AvatarColors.Add(new Color(0 / 255f, 64f / 255f, 128f / 255f));//RK_PLAYER_ID.Desmond
-            m_AvatarColors.Add(new Color(225f / 255f, 2225f / 255f, 0 / 255f));//RK_PLAYER_ID.Hugo
+            m_AvatarColors.Add(new Color(225f / 255f, 225f / 255f, 0 / 255f));//RK_PLAYER_ID.Hugo
             m_AvatarColors.Add(new Color(140f / 255f, 140f / 255f, 0 / 255f));//RK_PLAYER_ID.Sayid
             m_AvatarColors.Add(new Color(255f / 255f, 0 / 255f, 0 / 255f));//RK_PLAYER_ID.Juliet
             m_AvatarColors.Add(new Color(0 / 255f, 154f / 255f, 229f / 255f));//RK_PLAYER_ID.Libby
             m_AvatarColors.Add(new Color(0 / 255f, 64f / 255f, 128f / 255f));//RK_PLAYER_ID.Penny
-            m_AvatarColors.Add(new Color(225f / 255f, 2225f / 255f, 0 / 255f));//RK_PLAYER_ID.Rose
+            m_AvatarColors.Add(new Color(225f / 255f, 225f / 255f, 0 / 255f));//RK_PLAYER_ID.Rose
             m_AvatarColors.Add(new Color(140f / 255f, 140f / 255f, 0 / 255f));//RK_PLAYER_ID.Shannon
             // The last entry serves RK_PLAYER_ID.Unknown, which the getters reach through Count -
             // 1 rather than through its numeric value.

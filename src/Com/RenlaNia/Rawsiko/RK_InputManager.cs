@@ -108,7 +108,9 @@ namespace Com.RenlaNia.Rawsiko
 
             // Runs for every accepted tap, even one that hits no tagged element.
             RK_SoundManager.Instance.ResetMusicVolume();
-
+            // A release over no element has nothing to act on.
+            if (eventData.pointerCurrentRaycast.gameObject == null)
+                return;
 
             #region Case Click on map
             // Note: Continent and Territory tags must be available also at main menu

@@ -95,14 +95,15 @@ public class RK_RollingDices : MonoBehaviour {
 				// Set the final position of the attack dices
 				for (int i = 0; i < _DicesToAttack.Length; i++) 
 				{
-					SetDiceFinalPos (_DicesToAttack [i], StrikerkDicesRes [i], AttackResults[i]);
+					SetDiceFinalPos (_DicesToAttack [i], StrikerkDicesRes [i], (i < _TotAssetToDefence) ? AttackResults[i] : 0);
 				}
 
 				// Set the final position of the defence dices
 				for (int i = 0; i < _DicesToDefend.Length; i++) 
 				{
-					// A defence die is enlarged exactly when the attacker lost that pair.
-					SetDiceFinalPos (_DicesToDefend [i], DefenderkDicesRes [i], (AttackResults[i]==1)?0:1);
+					// A defence die is enlarged exactly when the attacker lost that pair; a die
+					// without a pair is not.
+					SetDiceFinalPos (_DicesToDefend [i], DefenderkDicesRes [i], (i < _TotAssetToAttack && AttackResults[i]==0)?1:0);
 				}
 
 				// Set the whole animation as done

@@ -131,10 +131,9 @@ namespace Com.RenlaNia.Rawsiko
                 = _RKUI_GlobalSettingsBack.transform.GetChild(1).GetComponent<Toggle>().isOn;
             RK_GameSettings.Instance.TradeWithChina 
                 = _RKUI_GlobalSettingsBack.transform.GetChild(2).GetComponent<Toggle>().isOn;
-            // Convert.ToInt32 throws on non-numeric text, and the settings after it are then not
-            // applied or saved.
+            // Non-numeric or empty text keeps the turn count as it was.
             RK_GameSettings.Instance.TotTurnNum
-                = System.Convert.ToInt32(_RKUI_GlobalSettingsBack.transform.GetChild(3).GetComponent<InputField>().text);
+                = int.TryParse(_RKUI_GlobalSettingsBack.transform.GetChild(3).GetComponent<InputField>().text, out int turns) ? turns : RK_GameSettings.Instance.TotTurnNum;
             RK_GameSettings.Instance.PhasesTogether = _RKUI_GlobalSettingsBack.transform.GetChild(4).GetComponent<Toggle>().isOn;
 
             RK_GameSettings.Instance.AvatarPlayerName = _RKUI_LocalSettingsBack.transform.GetChild(1).GetComponent<InputField>().text;

@@ -71,7 +71,7 @@ namespace Com.RenlaNia.Rawsiko
             if ((m_CurrMusicVolume < m_MaxMusicVolume) &&
                 ((Time.time - m_LastMusicTime) > 4.0f))
             {
-                m_CurrMusicVolume += 0.05f;
+                m_CurrMusicVolume = Mathf.Clamp(m_CurrMusicVolume + 0.05f, 0f, m_MaxMusicVolume);
 
                 SetVolume(RK_SOUNDS._18_EpicBattle, m_CurrMusicVolume);
 

@@ -37,10 +37,8 @@ namespace Com.RenlaNia.Rawsiko
             }
 
             _instance = this;
-        }
 
-        void Start()
-        {
+            // Ready in Awake, so others may queue actions from their own Awake or Start.
             m_SynchActionToSendQueue = new List<RK_SynchAction>();
             m_SynchActionToManageQueue = new List<RK_SynchAction>();
             m_TotSentSynchActions = 0;

@@ -156,16 +156,18 @@ namespace Com.RenlaNia.Rawsiko {
 		}
 
 		/// <summary>
-		/// Only resets the count; the panel hides on the next Update, but m_ManaginigMsg stays set,
-		/// so later notices show only after ClosePanel.
+		/// Empties the queue; the panel hides on the next Update, and the next notice shows.
 		/// </summary>
 		public void RemoveAllMessage() {
 			m_InsertedMessages = 0;
+			m_ManaginigMsg = false;
 		}
 
 		public void RemoveLastMessage() {
 			if ( m_InsertedMessages > 0 ) {
 				m_InsertedMessages --;
+				// With the shown notice gone, the next one shows.
+				m_ManaginigMsg = m_ManaginigMsg && m_InsertedMessages > 0;
 			}
 		}
 
@@ -180,9 +182,10 @@ namespace Com.RenlaNia.Rawsiko {
 				m_MessagesQueue [i - 1].MsgType = m_MessagesQueue [i].MsgType;
 				m_MessagesQueue [i - 1].Message = m_MessagesQueue [i].Message;
 			}
-			// With an empty queue the count goes to -1, and then UpdateMessage neither shows a
-			// notice nor hides the panel.
-			m_InsertedMessages--;
+			// An empty queue stays empty.
+			if ( m_InsertedMessages > 0 ) {
+				m_InsertedMessages--;
+			}
 			m_ManaginigMsg = false;
 		}
 

@@ -106,6 +106,8 @@ namespace DanielLochner.Assets.SimpleZoom
                             eventData.button = PointerEventData.InputButton.Left;
                             base.OnDrag(eventData);
                         }
+                        else
+                            base.OnDrag(eventData);
                         if (Input.GetMouseButton(1))
                         {
                             // Content moves by the raw pointer delta, then normalizedPosition is
