@@ -167,7 +167,9 @@ namespace Com.RenlaNia.Rawsiko {
 			if ( m_InsertedMessages > 0 ) {
 				m_InsertedMessages --;
 				// With the shown notice gone, the next one shows.
-				m_ManaginigMsg = m_ManaginigMsg && m_InsertedMessages > 0;
+				if ( m_InsertedMessages == 0 ) {
+					m_ManaginigMsg = false;
+				}
 			}
 		}
 
