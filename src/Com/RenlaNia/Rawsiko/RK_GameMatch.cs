@@ -477,8 +477,7 @@ namespace Com.RenlaNia.Rawsiko
                         // arrays, indexed by material.
                         for (int l = 0; l < 26; l++)
                         {
-                            int num = sa.RequestedMaterials[l];
-                            if (num != 0)
+                            if (sa.RequestedMaterials[l] != 0)
                             {
                                 num1++;
                                 if (sp.OwnMaterials[l] > 0)
