@@ -471,25 +471,25 @@ namespace Com.RenlaNia.Rawsiko
                         RK_ObjectiveApplication sa = so.GetObjectiveApplicationByIdx(k);
 
                         //Sum requested Materials
-                        int num1 = 0;
-                        int num2 = 0;
+                        int requestedNum = 0;
+                        int ownedNum = 0;
                         // 26 is the fixed length of both the RequestedMaterials and OwnMaterials
                         // arrays, indexed by material.
                         for (int l = 0; l < 26; l++)
                         {
                             if (sa.RequestedMaterials[l] != 0)
                             {
-                                num1++;
+                                requestedNum++;
                                 if (sp.OwnMaterials[l] > 0)
                                 {
-                                    num2++;
+                                    ownedNum++;
                                 }
                             }
                         }
 
-                        // An application that asks for no materials has num1 = num2 = 0, so it is
+                        // An application that asks for no materials has requestedNum = ownedNum = 0, so it is
                         // always counted as met.
-                        if (num1 == num2)
+                        if (requestedNum == ownedNum)
                         {
                             pvs += sa.PVs;
                             apps++;
