@@ -473,9 +473,9 @@ namespace Com.RenlaNia.Rawsiko
                         //Sum requested Materials
                         int requestedNum = 0;
                         int ownedNum = 0;
-                        // 26 is the fixed length of both the RequestedMaterials and OwnMaterials
+                        // RK_MATERIALS_ID.NUM is the fixed length of both the RequestedMaterials and OwnMaterials
                         // arrays, indexed by material.
-                        for (int l = 0; l < 26; l++)
+                        for (int l = 0; l < (int)RK_MATERIALS_ID.NUM; l++)
                         {
                             if (sa.RequestedMaterials[l] != 0)
                             {
