@@ -375,7 +375,7 @@ namespace Com.RenlaNia.Rawsiko
             // The two are assumed to match.
             for (i = 0; i < GameMatchStatus.PlayersNum; i++)
             {
-                RK_Player sp = this.m_Players[i];
+                RK_Player sp = m_Players[i];
                 RK_PLAYER_ID playerID = sp.ID;
 
                 //Initialize number of trading possibility
