@@ -384,20 +384,20 @@ namespace Com.RenlaNia.Rawsiko
                 for (j = 0; j < 6; j++)
                 {
                     RK_CONTINENT_ID continentID = (RK_CONTINENT_ID)j;
-                    int num = Map.GetTerritoryNumInContinentByPlayer(continentID, playerID);
-                    if (num > 0)
+                    int territoryNum = Map.GetTerritoryNumInContinentByPlayer(continentID, playerID);
+                    if (territoryNum > 0)
                     {
                         //To check if other players have territories on the same continent
                         bool otherTerritories = false;
-                        // num is reused for the other players' counts. This is harmless, because
-                        // the player's own count is not needed after the num > 0 test.
+                        // territoryNum is reused for the other players' counts. This is harmless, because
+                        // the player's own count is not needed after the territoryNum > 0 test.
                         for (int k = 0; k < PlayerNumber; k++)
                         {
                             RK_PLAYER_ID tempPlayerID = GetPlayerIDByIdx(k);
                             if (tempPlayerID != playerID)
                             {
-                                num = Map.GetTerritoryNumInContinentByPlayer(continentID, tempPlayerID);
-                                if (num > 0)
+                                territoryNum = Map.GetTerritoryNumInContinentByPlayer(continentID, tempPlayerID);
+                                if (territoryNum > 0)
                                 {
                                     otherTerritories = true;
                                     break;
