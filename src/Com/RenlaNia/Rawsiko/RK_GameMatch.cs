@@ -1475,16 +1475,16 @@ namespace Com.RenlaNia.Rawsiko
         /// Checks one territory pick during setup. The first territory on a continent is always
         /// allowed. After that a per-phase cap applies, and each new territory must border one the
         /// player already owns there. Example: with 4 players, going forward, a third territory is
-        /// refused because num is already 2.
+        /// refused because territorySelectedNum is already 2.
         /// </summary>
         public bool IsValidTerritory(RK_PLAYER_ID PlayerID, RK_CONTINENT_ID ContinentID, RK_TERRITORY_ID TerritoryID)
         {
             RK_Territory sTerritory = Map.GetTerritoryByID(TerritoryID);
 
             //To check if other territories have already been selected
-            int num = Map.GetTerritoryNumInContinentByPlayer(ContinentID, PlayerID);
+            int territorySelectedNum = Map.GetTerritoryNumInContinentByPlayer(ContinentID, PlayerID);
 
-            if (num == 0)
+            if (territorySelectedNum == 0)
                 return true;
 
             // Player counts outside 2 to 5 skip the caps and only the neighbour check applies.
@@ -1496,7 +1496,7 @@ namespace Com.RenlaNia.Rawsiko
                     {
                         case RK_SETUPPHASE.TerritoryChoiceForward:
                             {
-                                if (num >= 3)
+                                if (territorySelectedNum >= 3)
                                 {
                                     RK_MessageManager.Instance.AddMessage(ScriptLocalization.WM_SELECTEDALLTERRITORY, RK_MESSAGE_TYPE.Warning);
                                     Debug.Log("You have already selected all Territories");
@@ -1506,7 +1506,7 @@ namespace Com.RenlaNia.Rawsiko
 
                         case RK_SETUPPHASE.TerritoryChoiceBackward:
                             {
-                                if (num >= 2)
+                                if (territorySelectedNum >= 2)
                                 {
                                     RK_MessageManager.Instance.AddMessage(ScriptLocalization.WM_SELECTEDALLTERRITORY, RK_MESSAGE_TYPE.Warning);
                                     Debug.Log("You have already selected all Territories");
@@ -1521,7 +1521,7 @@ namespace Com.RenlaNia.Rawsiko
                     {
                         case RK_SETUPPHASE.TerritoryChoiceForward:
                             {
-                                if (num >= 2)
+                                if (territorySelectedNum >= 2)
                                 {
                                     RK_MessageManager.Instance.AddMessage(ScriptLocalization.WM_SELECTEDALLTERRITORY, RK_MESSAGE_TYPE.Warning);
                                     Debug.Log("You have already selected all Territories");
@@ -1531,7 +1531,7 @@ namespace Com.RenlaNia.Rawsiko
 
                         case RK_SETUPPHASE.TerritoryChoiceBackward:
                             {
-                                if (num >= 1)
+                                if (territorySelectedNum >= 1)
                                 {
                                     RK_MessageManager.Instance.AddMessage(ScriptLocalization.WM_SELECTEDALLTERRITORY, RK_MESSAGE_TYPE.Warning);
                                     Debug.Log("You have already selected all Territories");
@@ -1546,7 +1546,7 @@ namespace Com.RenlaNia.Rawsiko
                     {
                         case RK_SETUPPHASE.TerritoryChoiceForward:
                             {
-                                if (num >= 2)
+                                if (territorySelectedNum >= 2)
                                 {
                                     RK_MessageManager.Instance.AddMessage(ScriptLocalization.WM_SELECTEDALLTERRITORY, RK_MESSAGE_TYPE.Warning);
                                     Debug.Log("You have already selected all Territories");
@@ -1556,7 +1556,7 @@ namespace Com.RenlaNia.Rawsiko
 
                         case RK_SETUPPHASE.TerritoryChoiceBackward:
                             {
-                                if (num >= 1)
+                                if (territorySelectedNum >= 1)
                                 {
                                     RK_MessageManager.Instance.AddMessage(ScriptLocalization.WM_SELECTEDALLTERRITORY, RK_MESSAGE_TYPE.Warning);
                                     Debug.Log("You have already selected all Territories");
