@@ -587,7 +587,7 @@ namespace Com.RenlaNia.Rawsiko
                     m_Neighbors.Add(RK_TERRITORY_ID.EasternUsa);
                     m_Neighbors.Add(RK_TERRITORY_ID.Cuba);
                     // This border connects NorthAmerica to SouthAmerica. Colombia lists Mexico,
-                    // and it also lists Cuba from line 555.
+                    // and it also lists Cuba.
                     m_Neighbors.Add(RK_TERRITORY_ID.Colombia);
                     break;
                 case RK_TERRITORY_ID.Cuba:
