@@ -163,7 +163,7 @@ namespace Com.RenlaNia.Rawsiko
             {
                 case RK_MATCHPHASE.TradingChina:
                     {
-                        for (int iContinentIdx = 0; iContinentIdx < (int)6; ++iContinentIdx)
+                        for (int iContinentIdx = 0; iContinentIdx < 6; ++iContinentIdx)
                         {
                             RK_PLAYER_ID PlayerIdx = RK_GameManager.Instance.GameMatch.GameMatchStatus.ChosenContinents01[iContinentIdx];
                             RK_Player CurrentPlayer = RK_GameManager.Instance.GameMatch.GetPlayerByID(PlayerIdx);
@@ -194,7 +194,7 @@ namespace Com.RenlaNia.Rawsiko
                     switch (RK_GameManager.Instance.GameMatch.GameMatchStatus.CurrentSetupPhase)
                     {
                         case RK_SETUPPHASE.TerritoryChoiceForward:
-                            for (int iContinentIdx = 0; iContinentIdx < (int)6; ++iContinentIdx)
+                            for (int iContinentIdx = 0; iContinentIdx < 6; ++iContinentIdx)
                             {
                                 RK_PLAYER_ID PlayerIdx = RK_GameManager.Instance.GameMatch.GameMatchStatus.ChosenContinents01[iContinentIdx];
                                 RK_Player CurrentPlayer = RK_GameManager.Instance.GameMatch.GetPlayerByID(PlayerIdx);
@@ -215,7 +215,7 @@ namespace Com.RenlaNia.Rawsiko
                             }
                             break;
                         case RK_SETUPPHASE.TerritoryChoiceBackward:
-                            for (int iContinentIdx = 0; iContinentIdx < (int)6; ++iContinentIdx)
+                            for (int iContinentIdx = 0; iContinentIdx < 6; ++iContinentIdx)
                             {
                                 RK_PLAYER_ID PlayerIdx = RK_GameManager.Instance.GameMatch.GameMatchStatus.ChosenContinents01[iContinentIdx];
                                 RK_Player CurrentPlayer = RK_GameManager.Instance.GameMatch.GetPlayerByID(PlayerIdx);
@@ -259,7 +259,7 @@ namespace Com.RenlaNia.Rawsiko
                             break;
                         case RK_SETUPPHASE.ReinforcementForward:
                         case RK_SETUPPHASE.ReinforcementBackward:
-                            for (int iContinentIdx = 0; iContinentIdx < (int)6; ++iContinentIdx)
+                            for (int iContinentIdx = 0; iContinentIdx < 6; ++iContinentIdx)
                             {
                                 if (2 == RK_GameManager.Instance.GameMatch.GameMatchStatus.PlayersNum || 3 == RK_GameManager.Instance.GameMatch.GameMatchStatus.PlayersNum)
                                 {
@@ -278,7 +278,7 @@ namespace Com.RenlaNia.Rawsiko
                             }
                             break;
                         default:
-                            for (int iContinentIdx = 0; iContinentIdx < (int)6; ++iContinentIdx)
+                            for (int iContinentIdx = 0; iContinentIdx < 6; ++iContinentIdx)
                             {
                                 _RKUI_ContinentOwners.transform.GetChild(iContinentIdx * 2).gameObject.SetActive(false);
                                 _RKUI_ContinentOwners.transform.GetChild(iContinentIdx * 2).gameObject.SetActive(false);
@@ -290,7 +290,7 @@ namespace Com.RenlaNia.Rawsiko
 
                     break;
                 default:
-                    for (int iContinentIdx = 0; iContinentIdx < (int)6; ++iContinentIdx)
+                    for (int iContinentIdx = 0; iContinentIdx < 6; ++iContinentIdx)
                     {
                         _RKUI_ContinentOwners.transform.GetChild(iContinentIdx * 2).gameObject.SetActive(false);
                         _RKUI_ContinentOwners.transform.GetChild(iContinentIdx * 2).gameObject.SetActive(false);
