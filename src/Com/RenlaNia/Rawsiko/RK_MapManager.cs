@@ -86,7 +86,7 @@ namespace Com.RenlaNia.Rawsiko
 
                 // Markers 0 and 21 are created but hidden so that indices stay aligned. Update
                 // skips them as well.
-                if (iOwnerIdx == 0 || iOwnerIdx == 21)
+                if (iOwnerIdx == (int)RK_TERRITORY_ID.Unknown || iOwnerIdx == (int)RK_TERRITORY_ID.China)
                     PrefabTerritory.SetActive(false);
             }
 
@@ -132,9 +132,9 @@ namespace Com.RenlaNia.Rawsiko
                 switch (iOwnerIdx)
                 {
                     // Skips the same two indices hidden in Start.
-                    case 0:
+                    case (int)RK_TERRITORY_ID.Unknown:
                         break;
-                    case 21:
+                    case (int)RK_TERRITORY_ID.China:
                         break;
                     default:
                         UpdateTerritoryOwner(_RKUI_Owners.transform.GetChild(iOwnerIdx).gameObject, iOwnerIdx);
