@@ -461,7 +461,7 @@ namespace Com.RenlaNia.Rawsiko
             PlayerPrefs.SetFloat("SoundVolumePercent", m_SoundVolumePercent);
             PlayerPrefs.SetFloat("MusicVolumePercent", m_MusicVolumePercent);
             PlayerPrefs.SetInt("ActiveMessages", (true == m_ActiveMessages) ? 1 : 0);
-            PlayerPrefs.SetInt("AvatarID", System.Convert.ToInt32(m_AvatarID));
+            PlayerPrefs.SetInt("AvatarID", m_AvatarID);
             PlayerPrefs.SetInt("ActiveLogMessages", (true == m_ActiveLogMessages) ? 1 : 0);
 
             // Flushes PlayerPrefs to storage now. Otherwise Unity writes them only on a normal
