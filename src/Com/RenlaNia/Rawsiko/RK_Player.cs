@@ -203,7 +203,7 @@ namespace Com.RenlaNia.Rawsiko {
 
 		// Always 39 entries, indexed by (int)RK_TERRITORY_ID. Any ID cast outside 0..38 throws on
 		// access.
-		for (int i=0; i<39; i++) 
+		for (int i=0; i<(int)RK_TERRITORY_ID.NUM; i++) 
 		{
 			m_AssetsPerTerritory.Add(0);
 		}
@@ -213,7 +213,7 @@ namespace Com.RenlaNia.Rawsiko {
 		else
 			m_AddedAssetsPerTerritory = new List<int>();
 
-		for (int i=0; i<39; i++) 
+		for (int i=0; i<(int)RK_TERRITORY_ID.NUM; i++) 
 		{
 			m_AddedAssetsPerTerritory.Add(0);
 		}
@@ -225,7 +225,7 @@ namespace Com.RenlaNia.Rawsiko {
 
 		// Always 26 entries, indexed by (int)RK_MATERIALS_ID. Each value counts how many owned
 		// territories supply that material.
-		for (int i=0; i<26; i++) 
+		for (int i=0; i<(int)RK_MATERIALS_ID.NUM; i++) 
 		{
 			m_OwnMaterials.Add(0);
 		}
@@ -289,7 +289,7 @@ namespace Com.RenlaNia.Rawsiko {
 	/// </summary>
 	public void				ResetAddAssetsPerTerritory()
 	{
-		for (int i=0; i<39; i++) 
+		for (int i=0; i<(int)RK_TERRITORY_ID.NUM; i++) 
 		{
 			m_AddedAssetsPerTerritory[i] = 0;
 		}
@@ -677,7 +677,7 @@ namespace Com.RenlaNia.Rawsiko {
 	{
 		m_TotAssets = 0;
 		
-		for (int i=0; i<39; i++)
+		for (int i=0; i<(int)RK_TERRITORY_ID.NUM; i++)
 		{
 			m_TotAssets += m_AssetsPerTerritory[i];
 		}
@@ -690,7 +690,7 @@ namespace Com.RenlaNia.Rawsiko {
 	{
 		m_TotAssetsToPlace = 0;
 
-		for (int i=0; i<26; i++)
+		for (int i=0; i<(int)RK_MATERIALS_ID.NUM; i++)
 		{
 			if (m_OwnMaterials[i] > 0)
 			{
@@ -710,7 +710,7 @@ namespace Com.RenlaNia.Rawsiko {
 	{
 		m_AbsTotAssetsToPlace = 0;
 
-		for (int i=0; i<26; i++)
+		for (int i=0; i<(int)RK_MATERIALS_ID.NUM; i++)
 		{
 			if (m_OwnMaterials[i] > 0)
 			{
@@ -729,7 +729,7 @@ namespace Com.RenlaNia.Rawsiko {
 	{
 		int MaterialsCount = 0;
 
-		for (int i=0; i<26; i++)
+		for (int i=0; i<(int)RK_MATERIALS_ID.NUM; i++)
 		{
 			if (m_OwnMaterials[i] > 0)
 			{
@@ -748,7 +748,7 @@ namespace Com.RenlaNia.Rawsiko {
 	{
 		int TotTerritories = 0;
 
-		for (int i=0; i<39; i++) 
+		for (int i=0; i<(int)RK_TERRITORY_ID.NUM; i++) 
 		{
 			if (m_AssetsPerTerritory[i] > 0)
 			{
