@@ -56,7 +56,7 @@ namespace Com.RenlaNia.Rawsiko {
 		m_PhotonPlayerID = -1;
 		// Default avatar until one is assigned. The panel casts AvatarID to RK_PLAYER_ID to pick
 		// the avatar image.
-		m_AvatarID = 20;
+		m_AvatarID = (int)RK_PLAYER_ID.Unknown;
 
 		m_PlayerName = "PlayerName";
 
