@@ -699,7 +699,7 @@ namespace Com.RenlaNia.Rawsiko {
 		}
 
 		int EffectiveTotalAssetsToPlace = m_TotAssetsToPlace;
-		m_TotAssetsToPlace = (int)System.Math.Ceiling((float)((float)EffectiveTotalAssetsToPlace/3.0f));
+		m_TotAssetsToPlace = (int)System.Math.Ceiling((float)EffectiveTotalAssetsToPlace/3.0f);
 
 	}
 	/// <summary>
@@ -719,7 +719,7 @@ namespace Com.RenlaNia.Rawsiko {
 		}
 
 		int EffectiveTotalAssetsToPlace = m_AbsTotAssetsToPlace;
-		m_AbsTotAssetsToPlace = (int)System.Math.Ceiling((float)((float)EffectiveTotalAssetsToPlace/3.0f));
+		m_AbsTotAssetsToPlace = (int)System.Math.Ceiling((float)EffectiveTotalAssetsToPlace/3.0f);
 	}
 
 	/// <summary>
