@@ -69,7 +69,7 @@ namespace Com.RenlaNia.Rawsiko
         {
             m_SynchActionID = sa.SynchActionID;
             m_PlayerNumber = sa.m_PlayerNumber;
-            for (int i=0; i<5; i++)
+            for (int i=0; i<m_PlayerObjective.Length; i++)
             {
                 m_PlayerObjective[i] = sa.m_PlayerObjective[i];
             }
@@ -79,7 +79,7 @@ namespace Com.RenlaNia.Rawsiko
             m_MaterialID = sa.MaterialID;
             m_Position = sa.m_Position;
             m_Assets = sa.Assets;
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < StrikerkDicesRes.Length; i++)
             {
                 StrikerkDicesRes[i] = sa.StrikerkDicesRes[i];
                 DefenderkDicesRes[i] = sa.DefenderkDicesRes[i];
