@@ -16,7 +16,7 @@ namespace Com.RenlaNia.Rawsiko
         int m_AssetsToUse;
         int m_MaxAssetsToUse;
         RK_ACTION_RESULT m_ActionResult;
-        System.Collections.Generic.List<int> m_AttackResult;
+        List<int> m_AttackResult;
 
         public RK_Action(RK_PLAYER_ID PlayerID)
         {
@@ -121,7 +121,7 @@ namespace Com.RenlaNia.Rawsiko
             }
         }
 
-        public System.Collections.Generic.List<int> AttackResults
+        public List<int> AttackResults
         {
             get
             {
