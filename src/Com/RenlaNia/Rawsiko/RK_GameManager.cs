@@ -118,7 +118,7 @@ namespace Com.RenlaNia.Rawsiko
         {
             // IDs outside 0 to 20 return null; Unknown uses the last sprite, and any other ID must
             // fall within _AvatarSprites.
-            if ((int)iAvatarID < 0 || (int)iAvatarID > 20)
+            if ((int)iAvatarID < 0 || (int)iAvatarID > (int)RK_PLAYER_ID.Unknown)
             {
                 return null;
             }
