@@ -92,12 +92,12 @@ namespace Com.RenlaNia.Rawsiko
 			if (RK_GameManager.Instance.GameMatch.GameMatchStatus.MultiplayerType != RK_MULTIPLAYER_TYPE.Local)
 			{
 				// Online, the turn icon appears only while it is the local player's turn.
-				_CurrentPlayerIcon.gameObject.SetActive((RK_GameManager.Instance.GameMatch.GameMatchStatus.CurrentPlayerID == RK_GameManager.Instance.GameMatch.GetLocalPlayer().ID));
+				_CurrentPlayerIcon.gameObject.SetActive(RK_GameManager.Instance.GameMatch.GameMatchStatus.CurrentPlayerID == RK_GameManager.Instance.GameMatch.GetLocalPlayer().ID);
 			}
 			// This is for Multiplayer:  always set to true because the player is always the local player 
 			else
 			{
-				_CurrentPlayerIcon.gameObject.SetActive((true));
+				_CurrentPlayerIcon.gameObject.SetActive(true);
 			}
 
 			UpdatePanel();
