@@ -128,13 +128,13 @@ namespace Com.RenlaNia.Rawsiko
             {
                 Debug.Log("     RK_SynchActionsDispatcher - Calling GetFirstSynchActionToSend...");
 
-                RK_SynchAction ActionToSendManage = null;
+                RK_SynchAction SynchActionToSend = null;
 
                 lock (_lockToSendQueue)
                 {
-                    ActionToSendManage = m_SynchActionToSendQueue[0];
+                    SynchActionToSend = m_SynchActionToSendQueue[0];
                 }
-                return ActionToSendManage;
+                return SynchActionToSend;
             }
             return null;
         }
